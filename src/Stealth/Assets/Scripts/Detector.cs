@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Detector : MonoBehaviour {
+
+	public Enemy e;
+
+	void OnTriggerEnter (Collider c) {
+		if (c.tag == "Player") {
+			e.found = true;
+		} else if (c.tag == "Enemy" && c.GetComponent<Enemy>().isDead == true) {
+			RaycastHit hit;
+			Vector3 direction = c.transform.position - e.transform.position;
+			if (Physics.Raycast(e.transform.position, direction.normalized, out hit)) {
+				Collider other = hit.collider;
+				if (other.tag == "Enemy") {
+					e.found = true;
+					e.seek = true;
+				}
+			}
+		}
+	}
+
+	void OnTriggerExit (Collider c) {
+		if (c.tag == "Player" && e.seek == false) {
+			e.found = false;
+		}
+	}
+}
