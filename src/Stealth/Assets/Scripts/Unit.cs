@@ -46,7 +46,7 @@ public class Unit : MonoBehaviour {
 			anim.Play("Reload");
 			yield return new WaitForSeconds(anim.GetClip("Reload").length);
 			if (maxAmmo < clipSize - currentAmmo) {
-				currentAmmo = maxAmmo;
+				currentAmmo += maxAmmo;
 				maxAmmo = 0;
 			} else {
 				maxAmmo -= clipSize - currentAmmo;
