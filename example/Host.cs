@@ -45,7 +45,7 @@ public class Host {
 		Print();
 	}
 
-	public static void Frames (int n) {
+	static void Frames (int n) {
 		for (int i = 0; i < n && !Application.ended; i++) {
 			Engine.Frame();
 		}

@@ -24,18 +24,14 @@ namespace UnityEngine {
 				b.started = true;
 				b.Send("Start");
 			}
-			foreach (MonoBehaviour b in All<MonoBehaviour>().Where(b => b.enabled && b.started)) {
-				b.Send("Update");
-			}
+			Send("Update");
 			foreach (var r in routines.ToList().Where(r => r.wake <= Time.time + 0.001f)) {
 				routines.Remove(r);
 				Resume(r.owner, r.routine);
 			}
 			Physics.Step();
 			GUI.drawn.Clear();
-			foreach (MonoBehaviour b in All<MonoBehaviour>().Where(b => b.enabled && b.started)) {
-				b.Send("OnGUI");
-			}
+			Send("OnGUI");
 			Input.ResetInputAxes();
 			GUI.click = null;
 			Time.time += Time.deltaTime;
@@ -48,6 +44,12 @@ namespace UnityEngine {
 				Application.loadedLevel = Application.next;
 				Application.next = -1;
 				Application.levels[Application.loadedLevel]();
+			}
+		}
+
+		internal static void Send (string message) {
+			foreach (MonoBehaviour b in All<MonoBehaviour>().Where(b => b.enabled && b.started)) {
+				b.Send(message);
 			}
 		}
 
@@ -115,9 +117,7 @@ namespace UnityEngine {
 
 		public static void Quit () {
 			cancelled = false;
-			foreach (MonoBehaviour b in Engine.All<MonoBehaviour>()) {
-				b.Send("OnApplicationQuit");
-			}
+			Engine.Send("OnApplicationQuit");
 			ended = !cancelled;
 		}
 
