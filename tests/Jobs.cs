@@ -95,6 +95,8 @@ public class Jobs : Play {
 		Assert.Same(player.wall, wall.material);
 		Run("key Q");
 		Assert.Same(player.invis, wall.material);
+		Run("key Q");
+		Assert.Same(player.wall, wall.material);
 	}
 
 	[Fact]

@@ -42,6 +42,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () { return components.OfType<T>().FirstOrDefault(); }
 		public static GameObject FindGameObjectWithTag (string tag) { return Engine.scene.Find(g => g.tag == tag); }
+		public static GameObject[] FindGameObjectsWithTag (string tag) { return Engine.scene.FindAll(g => g.tag == tag).ToArray(); }
 
 		internal GameObject Clone () {
 			GameObject g = new GameObject(name) { tag = tag };

@@ -45,6 +45,11 @@ public class Player : Unit {
 			}
 			if (Input.GetKeyDown(KeyCode.Q)) {
 				xray = !xray;
+				if (!xray) {
+					foreach (GameObject w in GameObject.FindGameObjectsWithTag("Wall")) {
+						w.GetComponent<Renderer>().material = wall;
+					}
+				}
 			}
 			if (Input.GetKeyDown(KeyCode.Escape)) {
 				Screen.lockCursor = !Screen.lockCursor;
