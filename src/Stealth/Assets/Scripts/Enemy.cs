@@ -58,14 +58,14 @@ public class Enemy : Unit {
 	}
 
 	void Shoot () {
-		GameObject projectiletransform = Instantiate(proj, projHolder.position, projHolder.rotation) as GameObject;
+		GameObject projectile = Instantiate(proj, projHolder.position, projHolder.rotation) as GameObject;
 		projHolder.particleSystem.Play();
 		RaycastHit hit;
 		if (Physics.Raycast(projHolder.position, projHolder.forward, out hit, fireRange)) {
 			if (hit.collider.tag == "Player") {
 				player.ModifyHealth(-Random.Range(30,40));
 			}
-			StartCoroutine(Destruct(projectiletransform, hit.distance));
+			StartCoroutine(Destruct(projectile, hit.distance));
 		}
 	}
 

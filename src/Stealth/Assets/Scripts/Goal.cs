@@ -4,18 +4,18 @@ public class Goal : MonoBehaviour {
 
 	private bool complete;
 	public static bool detected = false;
-	private Player p;
+	private Player player;
 
 	void Start () {
 		detected = false;
-		p = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+		player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 	}
 
 	void OnTriggerEnter (Collider c) {
 		if (c.tag == "Player") {
 			complete = true;
-			p.mouseX.enabled = false;
-			p.mouseY.enabled = false;
+			player.mouseX.enabled = false;
+			player.mouseY.enabled = false;
 			Screen.lockCursor = false;
 		}
 	}

@@ -8,10 +8,10 @@ public class Menu : MonoBehaviour {
 	int left;
 	bool open;
 	bool quit;
-	Player play;
+	Player player;
 
 	void Start () {
-		play = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+		player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 		left = Screen.width/2 - width/2;
 		top = Screen.height/2 - height/2;
 	}
@@ -37,8 +37,8 @@ public class Menu : MonoBehaviour {
 			open = false;
 			Player.canFire = true;
 			Screen.lockCursor = true;
-			play.mouseX.enabled = true;
-			play.mouseY.enabled = true;
+			player.mouseX.enabled = true;
+			player.mouseY.enabled = true;
 		}
 
 		if (GUILayout.Button ("Return to Title Screen")) {

@@ -7,7 +7,7 @@ public class Player : Unit {
 	public static bool canFire = true;
 	public MouseLook mouseX;
 	public MouseLook mouseY;
-	Ray r;
+	Ray ray;
 	bool xray;
 
 	void Start () {
@@ -20,7 +20,7 @@ public class Player : Unit {
 			if (xray) {
 				XRay();
 			}
-				r = Camera.mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
+				ray = Camera.mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 			if (!reloading && currentAmmo == 0) {
 				StartCoroutine(Reload());
 			}
@@ -68,10 +68,10 @@ public class Player : Unit {
 		if (canFire) {
 			projHolder.particleSystem.Play();
 			RaycastHit hit;
-			bool b = Physics.Raycast(Camera.mainCamera.transform.position, r.direction, out hit, 50);
-			GameObject projectiletransform = Instantiate(proj, projHolder.position, projHolder.rotation) as GameObject;
-			if (b) {
-				projectiletransform.transform.LookAt(hit.point);
+			bool hasHit = Physics.Raycast(Camera.mainCamera.transform.position, ray.direction, out hit, 50);
+			GameObject projectile = Instantiate(proj, projHolder.position, projHolder.rotation) as GameObject;
+			if (hasHit) {
+				projectile.transform.LookAt(hit.point);
 				if (hit.collider.tag == "Enemy") {
 			    	Enemy e = hit.collider.GetComponent<Enemy>();
 					e.ModifyHealth(-Random.Range(25,35));
@@ -80,7 +80,7 @@ public class Player : Unit {
 					Enemy e = hit.collider.transform.parent.GetComponent<Enemy>();
 					e.ModifyHealth(-e.maxHealth);
 				}
-				StartCoroutine(Destruct(projectiletransform, hit.distance));
+				StartCoroutine(Destruct(projectile, hit.distance));
 			}
 		    StartCoroutine(Fire());
 		}
