@@ -15,9 +15,9 @@ public class Unit : MonoBehaviour {
 	public Transform projHolder;
 	public GameObject proj;
 
-	public void ModifyHealth (int i) {
+	public void ModifyHealth (int amount) {
 		if (currentHealth > 0) {
-		    currentHealth += i;
+		    currentHealth += amount;
 		}
 		if (currentHealth > maxHealth) {
 		    currentHealth = maxHealth;
@@ -56,8 +56,8 @@ public class Unit : MonoBehaviour {
 		reloading = false;
 	}
 
-	public IEnumerator Destruct (GameObject g, float f) {
-		yield return new WaitForSeconds (f/100);
+	public IEnumerator Destruct (GameObject g, float distance) {
+		yield return new WaitForSeconds (distance/100);
 		Destroy(g);
 	}
 }
