@@ -11,8 +11,7 @@ public class Detector : MonoBehaviour {
 			RaycastHit hit;
 			Vector3 direction = c.transform.position - e.transform.position;
 			if (Physics.Raycast(e.transform.position, direction.normalized, out hit)) {
-				Collider other = hit.collider;
-				if (other.tag == "Enemy") {
+				if (hit.collider.tag == "Enemy") {
 					e.found = true;
 					e.seek = true;
 				}

@@ -89,9 +89,8 @@ public class Player : Unit {
 	void XRay () {
 		RaycastHit hit;
 		if (Physics.Raycast(transform.position, transform.forward, out hit)) {
-			Collider other = hit.collider;
-			if (other.tag == "Wall") {
-				other.renderer.material = invis;
+			if (hit.collider.tag == "Wall") {
+				hit.collider.renderer.material = invis;
 			}
 		}
 	}
@@ -100,7 +99,7 @@ public class Player : Unit {
 		GUI.Label (new Rect(Screen.width/2 - 4, Screen.height/2-10, 8, 20), "+");
 		GUI.color = Color.red;
 		GUI.Box (new Rect ((Screen.width/2) - 150, 10, 300, 24), "Advance to the waypoint to beat the level");
-		GUI.Box (new Rect (10, 10, ((float)currentHealth/(float)maxHealth) * 200, 22), string.Empty);
+		GUI.Box (new Rect (10, 10, ((float)currentHealth/maxHealth) * 200, 22), string.Empty);
 		GUI.Box (new Rect (10, 10, 200, 22), "Health: " + currentHealth + "/" + maxHealth);
 		GUI.Box (new Rect (10, Screen.height - 32, 150, 22), "Max Ammo: " + maxAmmo);
 		GUI.Box (new Rect (10, Screen.height - 62, 150, 22), "Current Ammo: " + currentAmmo);
