@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class Jobs : Play {
+public class Gameplay : Play {
 
 	[Fact]
 	public void TitleStartsTheGameAndQuits () {
