@@ -20,7 +20,7 @@ public class Player : Unit {
 			if (xray) {
 				XRay();
 			}
-				ray = Camera.mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
+			ray = Camera.mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 			if (!reloading && currentAmmo == 0) {
 				StartCoroutine(Reload());
 			}
